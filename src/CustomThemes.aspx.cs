@@ -95,6 +95,8 @@ namespace melmeno.ClassicTheme
                     }
                 }
             }
+            // The grid was bound before this click ran; bind it again without the removed paths.
+            CreateChildControls();
         }
 
         /// <summary>
