@@ -1,7 +1,7 @@
 // Stand-in for SharePoint (Microsoft.SharePoint.Administration): persisted objects kept in memory
 // for the life of the server, one web application for each host address.
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace Microsoft.SharePoint.Administration
 {
@@ -10,7 +10,7 @@ namespace Microsoft.SharePoint.Administration
 
     public class SPPersistedObject
     {
-        readonly Dictionary<string, SPPersistedObject> children = new Dictionary<string, SPPersistedObject>();
+        readonly ConcurrentDictionary<string, SPPersistedObject> children = new ConcurrentDictionary<string, SPPersistedObject>();
         readonly string name;
         readonly SPPersistedObject parent;
 
@@ -25,54 +25,31 @@ namespace Microsoft.SharePoint.Administration
         /// <summary>Stores this object under its parent by name.</summary>
         public virtual void Update()
         {
-            lock (parent.children)
-                parent.children[name] = this;
+            parent.children[name] = this;
         }
 
         /// <summary>The child stored under this name, or null.</summary>
         public T GetChild<T>(string name) where T : SPPersistedObject
         {
             SPPersistedObject child;
-            lock (children)
-                children.TryGetValue(name, out child);
+            children.TryGetValue(name, out child);
             return child as T;
         }
     }
 
     public class SPWebApplication : SPPersistedObject
     {
-        static readonly Dictionary<string, SPWebApplication> webApplications = new Dictionary<string, SPWebApplication>(StringComparer.OrdinalIgnoreCase);
+        static readonly ConcurrentDictionary<string, SPWebApplication> webApplications = new ConcurrentDictionary<string, SPWebApplication>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Each web's alternate CSS URL and applied theme, by server-relative URL.</summary>
-        internal readonly Dictionary<string, string> AlternateCss = new Dictionary<string, string>(), Theme = new Dictionary<string, string>();
+        internal readonly ConcurrentDictionary<string, string> AlternateCss = new ConcurrentDictionary<string, string>(), Theme = new ConcurrentDictionary<string, string>();
 
         SPWebApplication(string name) : base(name, null, Guid.NewGuid()) { }
 
         /// <summary>The web application of the URL's host address, made on first use.</summary>
         public static SPWebApplication Lookup(Uri requestUri)
         {
-            string address = requestUri.GetLeftPart(UriPartial.Authority);
-            lock (webApplications)
-            {
-                SPWebApplication webApplication;
-                if (!webApplications.TryGetValue(address, out webApplication))
-                    webApplications[address] = webApplication = new SPWebApplication(address);
-                return webApplication;
-            }
-        }
-
-        internal string Read(Dictionary<string, string> values, string webUrl)
-        {
-            string value;
-            lock (values)
-                values.TryGetValue(webUrl, out value);
-            return value;
-        }
-
-        internal void Write(Dictionary<string, string> values, string webUrl, string value)
-        {
-            lock (values)
-                values[webUrl] = value;
+            return webApplications.GetOrAdd(requestUri.GetLeftPart(UriPartial.Authority), address => new SPWebApplication(address));
         }
     }
 

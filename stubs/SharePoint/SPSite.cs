@@ -97,7 +97,9 @@ namespace Microsoft.SharePoint
         {
             this.site = site;
             this.serverRelativeUrl = serverRelativeUrl;
-            AlternateCssUrl = site.WebApplication.Read(site.WebApplication.AlternateCss, serverRelativeUrl);
+            string alternateCss;
+            site.WebApplication.AlternateCss.TryGetValue(serverRelativeUrl, out alternateCss);
+            AlternateCssUrl = alternateCss;
         }
 
         public string Url
@@ -123,7 +125,12 @@ namespace Microsoft.SharePoint
         /// <summary>The web's folders: only _themes, which holds the applied theme's folder.</summary>
         public SPFolderCollection Folders
         {
-            get { return new SPFolderCollection(null, site.WebApplication.Read(site.WebApplication.Theme, serverRelativeUrl)); }
+            get
+            {
+                string theme;
+                site.WebApplication.Theme.TryGetValue(serverRelativeUrl, out theme);
+                return new SPFolderCollection(null, theme);
+            }
         }
 
         /// <summary>Puts the theme's folder in the web's _themes folder, in place of the old one.</summary>
@@ -131,12 +138,12 @@ namespace Microsoft.SharePoint
         {
             if (!Directory.Exists(SPUtility.GetGenericSetupPath(Path.Combine("TEMPLATE", "THEMES", themeId))))
                 throw new SPException("The theme " + themeId + " is not installed.");
-            site.WebApplication.Write(site.WebApplication.Theme, serverRelativeUrl, themeId);
+            site.WebApplication.Theme[serverRelativeUrl] = themeId;
         }
 
         public void Update()
         {
-            site.WebApplication.Write(site.WebApplication.AlternateCss, serverRelativeUrl, AlternateCssUrl);
+            site.WebApplication.AlternateCss[serverRelativeUrl] = AlternateCssUrl;
         }
 
         public void Dispose() { }
