@@ -129,7 +129,7 @@ namespace Microsoft.SharePoint
             {
                 string theme;
                 site.WebApplication.Theme.TryGetValue(serverRelativeUrl, out theme);
-                return new SPFolderCollection(null, theme);
+                return new SPFolderCollection("", theme == null ? new string[0] : new[] { "_themes", "_themes/" + theme });
             }
         }
 
@@ -155,42 +155,41 @@ namespace Microsoft.SharePoint
     public class SPFolderCollection
     {
         readonly string parentUrl;
-        readonly string theme;
+        readonly string[] existing;
 
-        internal SPFolderCollection(string parentUrl, string theme)
+        internal SPFolderCollection(string parentUrl, string[] existing)
         {
             this.parentUrl = parentUrl;
-            this.theme = theme;
+            this.existing = existing;
         }
 
         public SPFolder this[string name]
         {
-            get
-            {
-                bool exists = name == (parentUrl == null && theme != null ? "_themes" : theme);
-                return new SPFolder(parentUrl == null ? name : parentUrl + "/" + name, exists, theme);
-            }
+            get { return new SPFolder(parentUrl + name, existing); }
         }
     }
 
     public class SPFolder
     {
-        readonly string theme;
+        readonly string[] existing;
 
-        internal SPFolder(string url, bool exists, string theme)
+        internal SPFolder(string url, string[] existing)
         {
             Url = url;
-            Exists = exists;
-            this.theme = theme;
+            this.existing = existing;
         }
 
         /// <summary>Relative to the web.</summary>
         public string Url { get; private set; }
-        public bool Exists { get; private set; }
+
+        public bool Exists
+        {
+            get { return existing.Contains(Url); }
+        }
 
         public SPFolderCollection SubFolders
         {
-            get { return new SPFolderCollection(Url, Exists && Url == "_themes" ? theme : null); }
+            get { return new SPFolderCollection(Url + "/", existing); }
         }
     }
 }
