@@ -46,6 +46,7 @@ namespace melmeno.ClassicTheme
                 {
                     w2.AlternateCssUrl = alternateCss;
                     w2.Update();
+                    w2.Dispose();
                 }
             }
             // The current web is updated after its subsites; an empty alternateCss clears its
@@ -172,7 +173,7 @@ namespace melmeno.ClassicTheme
                     SPFolder themeFolder = themesFolder.SubFolders[ThemesDropDown.SelectedValue];
                     if (themeFolder.Exists)
                     {
-                        cssUrl = themeFolder.Url + "/theme.css";
+                        cssUrl = themeFolder.ServerRelativeUrl + "/theme.css";
                     }
                 }
             }

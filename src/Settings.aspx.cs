@@ -54,8 +54,12 @@ namespace melmeno.ClassicTheme
 
                 SPWebApplication webApplication = uxWebApplicationSelector.CurrentItem;
                 Themes themes = webApplication.GetChild<Themes>("ThemeCollection");
-                // TemplateIDs is used directly, so unblocking before a ThemeCollection with a list
-                // exists fails.
+                // Until a ThemeCollection with a list exists nothing is blocked, so there is
+                // nothing to unblock.
+                if (themes == null || themes.TemplateIDs == null)
+                {
+                    return;
+                }
                 List<String> themesBlock = themes.TemplateIDs;
                 // The hidden field holds the selected TemplateIDs separated by '#'; empty pieces
                 // from leading or trailing separators are skipped.

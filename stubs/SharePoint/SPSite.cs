@@ -41,7 +41,10 @@ namespace Microsoft.SharePoint
         }
     }
 
-    /// <summary>Runs /&lt;web&gt;/_layouts/… as /_layouts/…; SPContext finds the web in the raw URL.</summary>
+    /// <summary>
+    /// Runs /&lt;web&gt;/_layouts/… as /_layouts/…, where SPContext finds the web in the raw URL, and
+    /// serves /&lt;web&gt;/_themes/… from the setup folder's TEMPLATE/THEMES.
+    /// </summary>
     public class SPRequestModule : IHttpModule
     {
         public void Init(HttpApplication application)
@@ -50,8 +53,11 @@ namespace Microsoft.SharePoint
             {
                 HttpContext http = application.Context;
                 int layouts = http.Request.Path.IndexOf("/_layouts/", StringComparison.OrdinalIgnoreCase);
+                int themes = http.Request.Path.IndexOf("/_themes/", StringComparison.OrdinalIgnoreCase);
                 if (layouts > 0)
                     http.RewritePath(http.Request.Path.Substring(layouts));
+                else if (themes >= 0)
+                    http.RewritePath("~/" + WebConfigurationManager.AppSettings["SetupPath"] + "/TEMPLATE/THEMES/" + http.Request.Path.Substring(themes + "/_themes/".Length));
             };
         }
 
@@ -129,7 +135,7 @@ namespace Microsoft.SharePoint
             {
                 string theme;
                 site.WebApplication.Theme.TryGetValue(serverRelativeUrl, out theme);
-                return new SPFolderCollection("", theme == null ? new string[0] : new[] { "_themes", "_themes/" + theme });
+                return new SPFolderCollection(serverRelativeUrl, "", theme == null ? new string[0] : new[] { "_themes", "_themes/" + theme });
             }
         }
 
@@ -154,33 +160,41 @@ namespace Microsoft.SharePoint
     /// <summary>Folders by name; a folder that is not there comes back with Exists false.</summary>
     public class SPFolderCollection
     {
-        readonly string parentUrl;
+        readonly string webUrl, parentUrl;
         readonly string[] existing;
 
-        internal SPFolderCollection(string parentUrl, string[] existing)
+        internal SPFolderCollection(string webUrl, string parentUrl, string[] existing)
         {
+            this.webUrl = webUrl;
             this.parentUrl = parentUrl;
             this.existing = existing;
         }
 
         public SPFolder this[string name]
         {
-            get { return new SPFolder(parentUrl + name, existing); }
+            get { return new SPFolder(webUrl, parentUrl + name, existing); }
         }
     }
 
     public class SPFolder
     {
+        readonly string webUrl;
         readonly string[] existing;
 
-        internal SPFolder(string url, string[] existing)
+        internal SPFolder(string webUrl, string url, string[] existing)
         {
+            this.webUrl = webUrl;
             Url = url;
             this.existing = existing;
         }
 
         /// <summary>Relative to the web.</summary>
         public string Url { get; private set; }
+
+        public string ServerRelativeUrl
+        {
+            get { return webUrl.TrimEnd('/') + "/" + Url; }
+        }
 
         public bool Exists
         {
@@ -189,7 +203,7 @@ namespace Microsoft.SharePoint
 
         public SPFolderCollection SubFolders
         {
-            get { return new SPFolderCollection(Url + "/", existing); }
+            get { return new SPFolderCollection(webUrl, Url + "/", existing); }
         }
     }
 }

@@ -37,14 +37,15 @@ namespace melmeno.ClassicTheme.Tests
             browser.Get("/team" + Page);
             browser.Post("ThemesDropDown", "meadow", "ApplyThemeBtn", "Apply");
             Assert.Equal(browser.Origin + "/team/_layouts/settings.aspx", browser.Url);
-            Assert.Equal("_themes/meadow/theme.css", browser.AlternateCss("/team"));
+            Assert.Equal("/team/_themes/meadow/theme.css", browser.AlternateCss("/team"));
+            Assert.Contains("#4f7f3a", browser.Get("/team/_themes/meadow/theme.css"));
             Assert.Equal("", browser.AlternateCss("/team/projects"));
 
             browser.Get(Page);
             browser.Post("ThemesDropDown", "slate", "ApplyAllWebs", "on", "ApplyThemeBtn", "Apply");
             Assert.Equal(browser.Origin + "/_layouts/settings.aspx", browser.Url);
             foreach (string web in new[] { "", "/team", "/docs" })
-                Assert.Equal("_themes/slate/theme.css", browser.AlternateCss(web));
+                Assert.Equal("/_themes/slate/theme.css", browser.AlternateCss(web));
             Assert.Equal("", browser.AlternateCss("/team/projects"));
         }
 

@@ -39,6 +39,8 @@ namespace melmeno.ClassicTheme.Tests
         {
             Browser browser = new Browser(server, "unblock");
             browser.Get(Page);
+            browser.Post("HiddenSiteSelections", "meadow", "__EVENTTARGET", "ctl00$PlaceHolderMain$btnUnblock");
+            Assert.Equal(new[] { "harbor", "meadow", "slate" }, browser.Rows("gridView"));
             browser.Post("HiddenSiteSelections", "harbor#slate", "__EVENTTARGET", "ctl00$PlaceHolderMain$btnBlock");
             browser.Post("HiddenSiteSelections", "slate", "__EVENTTARGET", "ctl00$PlaceHolderMain$btnUnblock");
             Assert.Equal(new[] { "meadow", "slate" }, browser.Rows("gridView"));
