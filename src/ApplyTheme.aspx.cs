@@ -120,7 +120,7 @@ namespace melmeno.ClassicTheme
          /// </summary>
          private DataView FilterThemes()
          {
-             DataTable dataTable =  (DataTable) SPContext.Current.Site.WebApplication.GetAllThemes().ToTable();
+             DataTable dataTable = SPContext.Current.Site.WebApplication.GetAllThemes().ToTable();
              List<String> blockedThemes = new List<String>();
              BlockedThemes(ref blockedThemes);
              DataTable availableDataTable = new DataTable();
@@ -146,7 +146,7 @@ namespace melmeno.ClassicTheme
                      availableDataTable.Rows.Add(newDataRow);
                  }
              }
-             return new DataView((DataTable)availableDataTable);   
+             return new DataView(availableDataTable);   
          }
 
         /// <summary>

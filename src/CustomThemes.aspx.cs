@@ -111,7 +111,7 @@ namespace melmeno.ClassicTheme
             // name inside the master page placeholder.
             if (Request != null && Request["ctl00$PlaceHolderMain$HiddenSiteSelections"] != null && !string.IsNullOrEmpty(Request["ctl00$PlaceHolderMain$HiddenSiteSelections"]))
             {
-                ids = Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].ToString().Split(new char[] { '#' });
+                ids = Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].Split(new char[] { '#' });
             }
 
             return ids;

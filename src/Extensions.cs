@@ -71,7 +71,7 @@ namespace melmeno.ClassicTheme
             otherXmlDefinitions = Extensions.GetOtherXmlDefinitions(webApplication);
             DataTable dataTable = new DataTable();
             dataTable = ProcessOtherXmlDefinitions(otherXmlDefinitions);
-            return new DataView((DataTable)dataTable);
+            return new DataView(dataTable);
         }
 
 

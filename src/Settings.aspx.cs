@@ -63,7 +63,7 @@ namespace melmeno.ClassicTheme
                 List<String> themesBlock = themes.TemplateIDs;
                 // The hidden field holds the selected TemplateIDs separated by '#'; empty pieces
                 // from leading or trailing separators are skipped.
-                foreach (String id in Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].ToString().Split(new char[] { '#' }))
+                foreach (String id in Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].Split(new char[] { '#' }))
                 {
                     if (!string.IsNullOrEmpty(id))
                     {
@@ -96,7 +96,7 @@ namespace melmeno.ClassicTheme
                 {
                     themesBlock = themes.TemplateIDs;
                 }
-                foreach (String id in Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].ToString().Split(new char[] { '#' }))
+                foreach (String id in Request["ctl00$PlaceHolderMain$HiddenSiteSelections"].Split(new char[] { '#' }))
                 {
                     if (!string.IsNullOrEmpty(id))
                     {
@@ -148,7 +148,7 @@ namespace melmeno.ClassicTheme
             }
             catch(Exception ex)
             {
-                Trace.Write(ex.Message.ToString());
+                Trace.Write(ex.Message);
             }
         }
 
@@ -158,7 +158,7 @@ namespace melmeno.ClassicTheme
         /// </summary>
         private void GetAllThemes(ref DataView themesView, ref DataView blockedThemesView)
         {
-            DataTable dataTable = (DataTable)uxWebApplicationSelector.CurrentItem.GetAllThemes().ToTable();
+            DataTable dataTable = uxWebApplicationSelector.CurrentItem.GetAllThemes().ToTable();
             List<String> blockedThemes = new List<String>();
             BlockedThemes(ref blockedThemes);
             DataTable availableDataTable = new DataTable();
@@ -190,8 +190,8 @@ namespace melmeno.ClassicTheme
                     blockedDataTable.Rows.Add(newDataRow);
                 }
             }
-            themesView = new DataView((DataTable)availableDataTable);
-            blockedThemesView = new DataView((DataTable)blockedDataTable);
+            themesView = new DataView(availableDataTable);
+            blockedThemesView = new DataView(blockedDataTable);
         }
     }
 }
