@@ -123,11 +123,7 @@ namespace melmeno.ClassicTheme
              DataTable dataTable = SPContext.Current.Site.WebApplication.GetAllThemes().ToTable();
              List<String> blockedThemes = new List<String>();
              BlockedThemes(ref blockedThemes);
-             DataTable availableDataTable = new DataTable();
-             // blockedDataTable is filled nowhere in this method.
-             DataTable blockedDataTable = new DataTable();
-             availableDataTable = dataTable.Clone();
-             blockedDataTable = dataTable.Clone();   
+             DataTable availableDataTable = dataTable.Clone();
              foreach(DataRow dr in dataTable.Rows)
              {
                  Boolean blocked = false;

@@ -48,10 +48,9 @@ namespace melmeno.ClassicTheme
             ThemesXmlFileLocations xmlFileLocations = webApplicationSelector.CurrentItem.GetChild<ThemesXmlFileLocations>("ThemesXmlFileLocations");
             if (xmlFileLocations ==null)
             {
-                SPPersistedObject persistedObject = webApplicationSelector.CurrentItem;
                 // The object is saved once with a null FilePaths so it exists under the web
                 // application before the list is assigned.
-                xmlFileLocations = new ThemesXmlFileLocations("ThemesXmlFileLocations", persistedObject, Guid.NewGuid());
+                xmlFileLocations = new ThemesXmlFileLocations("ThemesXmlFileLocations", webApplicationSelector.CurrentItem, Guid.NewGuid());
                 xmlFileLocations.Update();
             }
             List<String> filePaths = xmlFileLocations.FilePaths;
@@ -77,11 +76,8 @@ namespace melmeno.ClassicTheme
         /// <param name="e"></param>
         public void DeleteLink(object sender, EventArgs e)
         {
-            SPFarm localFarm = SPFarm.Local;
-
             ThemesXmlFileLocations xmlFileLocations = webApplicationSelector.CurrentItem.GetChild<ThemesXmlFileLocations >("ThemesXmlFileLocations");
-            string[] ids = null;
-            ids = RetrieveIDs();
+            string[] ids = RetrieveIDs();
             if (ids != null)
             {
                 foreach (String id in ids)

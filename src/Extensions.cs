@@ -25,10 +25,9 @@ namespace melmeno.ClassicTheme
             DataView defaultThemes = GetDefault();
             DataView customThemes = GetCustom(typeToTarget);
 
-            DataTable dt = new DataTable();
             // Cloning the default table gives the schema, so custom rows with columns it lacks
             // gain them through Merge.
-            dt = defaultThemes.Table.Clone();
+            DataTable dt = defaultThemes.Table.Clone();
             dt.Merge(defaultThemes.Table);
             dt.Merge(customThemes.Table);
             return new DataView(dt);
@@ -67,10 +66,8 @@ namespace melmeno.ClassicTheme
 
         public static DataView GetCustom(SPWebApplication webApplication)
         {
-            List<String> otherXmlDefinitions = new List<string>();
-            otherXmlDefinitions = Extensions.GetOtherXmlDefinitions(webApplication);
-            DataTable dataTable = new DataTable();
-            dataTable = ProcessOtherXmlDefinitions(otherXmlDefinitions);
+            List<String> otherXmlDefinitions = Extensions.GetOtherXmlDefinitions(webApplication);
+            DataTable dataTable = ProcessOtherXmlDefinitions(otherXmlDefinitions);
             return new DataView(dataTable);
         }
 

@@ -86,8 +86,7 @@ namespace melmeno.ClassicTheme
                 List<String> themesBlock = new List<String>();
                 if (themes == null)
                 {
-                    SPPersistedObject persistedObject = webApplication;
-                    themes = new Themes("ThemeCollection", persistedObject, Guid.NewGuid());
+                    themes = new Themes("ThemeCollection", webApplication, Guid.NewGuid());
                     // The object is saved with a null list first so it exists under the web
                     // application before TemplateIDs is assigned.
                     themes.Update();
@@ -161,10 +160,8 @@ namespace melmeno.ClassicTheme
             DataTable dataTable = uxWebApplicationSelector.CurrentItem.GetAllThemes().ToTable();
             List<String> blockedThemes = new List<String>();
             BlockedThemes(ref blockedThemes);
-            DataTable availableDataTable = new DataTable();
-            DataTable blockedDataTable = new DataTable();
-            availableDataTable = dataTable.Clone();
-            blockedDataTable = dataTable.Clone();
+            DataTable availableDataTable = dataTable.Clone();
+            DataTable blockedDataTable = dataTable.Clone();
             foreach (DataRow dr in dataTable.Rows)
             {
                 Boolean blocked = false;

@@ -52,9 +52,4 @@ namespace Microsoft.SharePoint.Administration
             return webApplications.GetOrAdd(requestUri.GetLeftPart(UriPartial.Authority), address => new SPWebApplication(address));
         }
     }
-
-    public class SPFarm
-    {
-        public static readonly SPFarm Local = new SPFarm();
-    }
 }
