@@ -37,16 +37,16 @@ namespace melmeno.ClassicTheme
             longop.LeadingHTML = (this.ApplyAllWebs.Checked == true) ? "Applying the theme to the current web and it's subsites" : "Applying the theme to the current web";
             // The CSS path is looked up through a separate SPSite opened on the web's URL; an
             // empty string comes back when the theme has no folder under _themes.
-            String alternateCss=ApplyAlternateCSS(web.Url);
+            String alternateCss=FindAlternateCss(web.Url);
             if (ApplyAllWebs.Checked)
             {
                 // Only web.Webs is walked, so direct children are updated but grandchildren are
                 // not.
-                foreach (SPWeb w2 in web.Webs)
+                foreach (SPWeb subWeb in web.Webs)
                 {
-                    w2.AlternateCssUrl = alternateCss;
-                    w2.Update();
-                    w2.Dispose();
+                    subWeb.AlternateCssUrl = alternateCss;
+                    subWeb.Update();
+                    subWeb.Dispose();
                 }
             }
             // The current web is updated after its subsites; an empty alternateCss clears its
@@ -150,7 +150,7 @@ namespace melmeno.ClassicTheme
         /// </summary>
         /// <param name="webUrl">The Url of the web to inspect</param>
         /// <returns></returns>
-        private String ApplyAlternateCSS(String webUrl)
+        private String FindAlternateCss(String webUrl)
         {
             String cssUrl = String.Empty;
             using (SPSite site = new SPSite(webUrl))

@@ -20,10 +20,10 @@ namespace melmeno.ClassicTheme
         /// one is defined, otherwise the rows are simply appended, so a duplicate TemplateID shows
         /// up twice.
         /// </summary>
-        public static DataView GetAllThemes(this SPWebApplication typeToTarget)
+        public static DataView GetAllThemes(this SPWebApplication webApplication)
         {
             DataView defaultThemes = GetDefault();
-            DataView customThemes = GetCustom(typeToTarget);
+            DataView customThemes = GetCustom(webApplication);
 
             // Cloning the default table gives the schema, so custom rows with columns it lacks
             // gain them through Merge.
@@ -33,14 +33,14 @@ namespace melmeno.ClassicTheme
             return new DataView(dt);
         }
 
-        public static DataView GetDefaultThemes(this SPWebApplication typeToTarget)
+        public static DataView GetDefaultThemes(this SPWebApplication webApplication)
         {
             return GetDefault();
         }
 
-        public static DataView GetCustomThemes(this SPWebApplication typeToTarget)
+        public static DataView GetCustomThemes(this SPWebApplication webApplication)
         {
-            return GetCustom(typeToTarget);
+            return GetCustom(webApplication);
         }
 
         public static DataView GetDefault()
