@@ -121,6 +121,6 @@ namespace melmeno.ClassicTheme
             }
             return summaryDataTable;
         }
+        #endregion
     }
 }
-#endregion
