@@ -142,7 +142,7 @@ namespace melmeno.ClassicTheme
                      availableDataTable.Rows.Add(newDataRow);
                  }
              }
-             return new DataView(availableDataTable);   
+             return new DataView(availableDataTable);
          }
 
         /// <summary>
